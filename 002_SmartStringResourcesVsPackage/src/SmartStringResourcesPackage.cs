@@ -38,6 +38,21 @@ namespace SmartStringResources.VsPackage
         {
         }
 
+        protected override void Initialize()
+        {
+            base.Initialize();
+
+            var dte = (EnvDTE.DTE)GetService(typeof(EnvDTE.DTE));
+            _solution = (EnvDTE100.Solution4)dte.Solution;
+            _documentEvents = dte.Events.DocumentEvents;
+            _cSharpItemsEvents = (EnvDTE.ProjectItemsEvents)dte.Events.GetObject("CSharpProjectItemsEvents");
+            _vbItemsEvents = (EnvDTE.ProjectItemsEvents)dte.Events.GetObject("VBProjectItemsEvents");
+
+            _documentEvents.DocumentSaved += DocumentEvents_DocumentSaved;
+            _cSharpItemsEvents.ItemAdded += _cSharpItemsEvents_ItemAdded;
+            _vbItemsEvents.ItemAdded += _vbItemsEvents_ItemAdded;
+        }
+
         protected override void OnLoadOptions(string key, Stream stream)
         {
             base.OnLoadOptions(key, stream);
