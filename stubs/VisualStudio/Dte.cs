@@ -39,11 +39,12 @@ namespace SmartStringResources.VisualStudio
         }
 
         /// <summary>
-        /// The item templates the package ships lie beside it, as the extension installs them.
+        /// The item templates the package ships lie in its build output, beside this program, as
+        /// the extension installs them.
         /// </summary>
         public string GetProjectItemTemplate(string templateName, string language)
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(Solution).Assembly.Location), "ItemTemplates", language, templateName);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ItemTemplates", language, templateName);
         }
     }
 
