@@ -40,7 +40,10 @@ namespace SmartStringResources.VisualStudio
                 else if (args[i] == "--auto-update")
                     options.AutoUpdate = bool.Parse(args[i + 1]);
                 else
-                    args[args.Length - 2] = null;
+                {
+                    output.WriteLine(Usage);
+                    return 1;
+                }
             }
 
             var file = Path.GetFullPath(args[args.Length - 1]);
