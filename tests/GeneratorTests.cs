@@ -105,6 +105,8 @@ namespace SmartStringResources.Tests
 
             var e = Assert.Throws<ArgumentException>(() => Generate(null, ("Orders", "Orders"), ("Orders_Count", "Count")));
             Assert.Equal("Area name 'Orders' is already in use in area 'Strings'.", e.Message);
+            e = Assert.Throws<ArgumentException>(() => Generate(null, ("Orders_Count", "Count"), ("Orders", "Orders")));
+            Assert.Equal("Area name 'Orders' is already in use in area 'Strings'.", e.Message);
         }
     }
 }

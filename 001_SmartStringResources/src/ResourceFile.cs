@@ -28,7 +28,7 @@ namespace SmartStringResources
 
 		private IEnumerable<ResourceValue> GetResourceValues(TextReader reader)
 		{
-			var resourceReader = new ResXResourceReader(reader);
+			using var resourceReader = new ResXResourceReader(reader);
 			resourceReader.UseResXDataNodes = true;
 
 			foreach (DictionaryEntry entry in resourceReader)
@@ -75,14 +75,18 @@ namespace SmartStringResources
 				if (parts.Length <= 1)
 				{
 					value.Name = value.ResourceKey;
-					area.Values.Add(value);
+					subArea = area;
 				}
 				else
 				{
 					subArea = GetArea(area, parts.Take(parts.Length - 1));
 					value.Name = parts.Skip(parts.Length - 1).First();
-					subArea.Values.Add(value);
 				}
+
+				// A value may not share a name with an area already in the same parent either.
+				if (subArea.NestedAreas.Any(a => a.Name == value.Name))
+					throw new ArgumentException(Resources.AreaNameAlreadyInUse(value.Name, subArea.Name));
+				subArea.Values.Add(value);
 
 				value.ValidIdentifierName = CodeDomUtils.GetValidIdentifier(_provider, value.Name);
 				value.ValidIdentifierResourceKey = CodeDomUtils.GetValidIdentifier(_provider, value.ResourceKey);

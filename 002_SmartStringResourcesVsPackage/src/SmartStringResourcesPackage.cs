@@ -80,8 +80,7 @@ namespace SmartStringResources.VsPackage
 
         private void ItemAdded(EnvDTE.ProjectItem projectItem, string itemTemplatePath)
         {
-            // The extension comparison is case-sensitive, so ".RESX" is ignored.
-            if (Path.GetExtension(projectItem.Name) == ".resx")
+            if (string.Equals(Path.GetExtension(projectItem.Name), ".resx", StringComparison.OrdinalIgnoreCase))
             {
                 var options = this.GetOptions();
                 if (options.AutoCreate)
@@ -133,7 +132,7 @@ namespace SmartStringResources.VsPackage
 
         private void DocumentEvents_DocumentSaved(EnvDTE.Document document)
         {
-            if (Path.GetExtension(document.Name) == ".resx")
+            if (string.Equals(Path.GetExtension(document.Name), ".resx", StringComparison.OrdinalIgnoreCase))
             {
                 var options = this.GetOptions();
 
