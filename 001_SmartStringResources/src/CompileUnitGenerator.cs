@@ -136,7 +136,7 @@ namespace SmartStringResources
                 // The constant holds the full key with the area prefix, while the field name is
                 // only the short identifier.
                 var name = area.Prefix + value.Name;
-                var methodApiCode = new CodeMemberField
+                var keyField = new CodeMemberField
                 {
                     Name = value.ValidIdentifierName,
                     Attributes = MemberAttributes.Const | MemberAttributes.Public,
@@ -144,9 +144,9 @@ namespace SmartStringResources
                     InitExpression = new CodePrimitiveExpression(name)
                 };
 
-                methodApiCode.Comments.AddSummaryComments(Strings.GeneratorResources.ResourcesKeysMemberComments(value.Value));
+                keyField.Comments.AddSummaryComments(Strings.GeneratorResources.ResourcesKeysMemberComments(value.Value));
 
-                keysClass.Members.Add(methodApiCode);
+                keysClass.Members.Add(keyField);
             }
 
             foreach (var nestedArea in area.NestedAreas)
@@ -258,13 +258,11 @@ namespace SmartStringResources
             var resourceAccessExpression = new CodePropertyReferenceExpression(resourceClass, "ResourceManager");
 
             // Use resource manager to check the assembly that contains instances of the resource
-            var isInvariant = new CodeVariableReferenceExpression("resourceCulture");
+            var resourceCulture = new CodeVariableReferenceExpression("resourceCulture");
             var invokeGet = new CodeMethodInvokeExpression(resourceAccessExpression, "GetString", 
-                new CodePrimitiveExpression(resourceValue.ResourceKey), isInvariant);
+                new CodePrimitiveExpression(resourceValue.ResourceKey), resourceCulture);
 
             var statement = new CodeMethodReturnStatement();
-            // The resourceCulture value is passed to GetString, even though the variable is named
-            // isInvariant.
             statement.Expression = resourceValue.HasFormat 
                 ? GetFormatWithInvokeExpression(resourceValue, invokeGet) 
                 : invokeGet; // Simply return the string if no format specified

@@ -45,8 +45,8 @@ namespace SmartStringResources {
 			if (!fileSystemService.Exists(resourceFile))
 				return Resources.ResourceFileNotFound(Path.GetFileName(resourceFile));
 
-			var p = dte.GetProject();
-			var parentProjectItem = p.GetProjectItemByFullPath(templateFile);
+			var project = dte.GetProject();
+			var parentProjectItem = project.GetProjectItemByFullPath(templateFile);
 
 			builder.AppendLine(Resources.ParentProjectItemFound(parentProjectItem.Name));
 
@@ -54,7 +54,7 @@ namespace SmartStringResources {
 			// and that level is filled in from it.
 			if(options.ResourcesAccessibilityLevel == AccessibilityLevel.Default || options.ResourceKeysAccessibilityLevel == AccessibilityLevel.Default)
 			{
-				var accessibilityLevel = GetAccessibilityLevel(p, resourceFile);
+				var accessibilityLevel = GetAccessibilityLevel(project, resourceFile);
 				if(options.ResourcesAccessibilityLevel == AccessibilityLevel.Default)
 				{
 					options.ResourcesAccessibilityLevel = accessibilityLevel;
@@ -65,7 +65,7 @@ namespace SmartStringResources {
 				}
 			}
 
-			var codeDomProvider = CodeDomProvider.CreateProvider(p.GetLanguage());
+			var codeDomProvider = CodeDomProvider.CreateProvider(project.GetLanguage());
 
 			var codeFileName = GetCodeFileName(templateFile, codeDomProvider);
 			// Every child item of the template except the generated code file is deleted, so
@@ -76,8 +76,8 @@ namespace SmartStringResources {
 				projectItem.Delete();
 			}
 
-			var rootNamespace = p.GetRootNamespace();
-			var resourcesNamespace = GetNamespace(p, resourceFile, codeDomProvider);
+			var rootNamespace = project.GetRootNamespace();
+			var resourcesNamespace = GetNamespace(project, resourceFile, codeDomProvider);
 
 			// The file is created before it is added to the project, so AddFromFile finds it on
 			// disk; FileMode.Create overwrites the previous output.
@@ -134,18 +134,17 @@ namespace SmartStringResources {
 
 		[SuppressMessage( "Microsoft.Globalization", "CA1308:NormalizeStringsToUppercase" )]
 		private static string GetValidNamespaceName(string @namespace, CodeDomProvider provider) {
-			var hasDot = @namespace.Split( '.' )
-				.AsEnumerable();
+			var namespaceParts = @namespace.Split( '.' );
 			// A namespace without dots goes through the identifier helper with its extra flag set;
 			// dotted names are fixed one segment at a time.
-			if (hasDot.Count() == 1) {
+			if (namespaceParts.Count() == 1) {
 				if (!provider.IsValidIdentifier(@namespace))
 					return CodeDomUtils.GetValidIdentifier(provider, @namespace, true);
 
 				return @namespace;
 			}
 
-			return string.Join( ".", hasDot
+			return string.Join( ".", namespaceParts
 				.Select(p => CodeDomUtils.GetValidIdentifier(provider, p)).ToArray() );
 		}
 
