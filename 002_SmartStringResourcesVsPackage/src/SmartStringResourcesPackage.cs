@@ -138,18 +138,16 @@ namespace SmartStringResources.VsPackage
 
                 if (options.AutoUpdate)
                 {
-                    EnvDTE.ProjectItem resxProjectItem = null;
-
                     // The template sits beside the resx with the same base name, e.g. Strings.resx
                     // gives Strings.tt.
                     var ttFullPath = Path.ChangeExtension(document.FullName, "tt");
-                    resxProjectItem = document.ProjectItem.Collection.GetProjectItemByFullPath(ttFullPath);
+                    var templateProjectItem = document.ProjectItem.Collection.GetProjectItemByFullPath(ttFullPath);
 
                     if (options.AutoCreate)
                     {
                         // Recreates the template when it is absent from the collection or its file
                         // was deleted from disk while the project item remained.
-                        if (resxProjectItem == null || !File.Exists(resxProjectItem.FileNames[0]))
+                        if (templateProjectItem == null || !File.Exists(templateProjectItem.FileNames[0]))
                         {
                             try
                             {
@@ -157,7 +155,7 @@ namespace SmartStringResources.VsPackage
                                 // language throws NotImplementedException, which is caught below
                                 // so the save goes on without a template.
                                 var itemTemplatePath = GetTemplatePath(document.ProjectItem.ContainingProject.CodeModel.Language);
-                                resxProjectItem = this.AddTemplateFile(document.ProjectItem, itemTemplatePath);
+                                templateProjectItem = this.AddTemplateFile(document.ProjectItem, itemTemplatePath);
                             }
                             catch (NotImplementedException)
                             {
@@ -168,8 +166,8 @@ namespace SmartStringResources.VsPackage
 
                     // Saving the template item regenerates its output from the just-saved resx;
                     // this runs whether the item was found or just created.
-                    if (resxProjectItem != null)
-                        resxProjectItem.Save("");
+                    if (templateProjectItem != null)
+                        templateProjectItem.Save("");
                 }
             }
         }
